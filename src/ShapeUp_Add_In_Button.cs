@@ -116,6 +116,17 @@ namespace ShapeUp
        
 
         #region Utilities
+        private void InitializeVars()
+        {
+            _app = ArcMap.ThisApplication;
+            _doc = ArcMap.Document;
+            _docInfo = _doc as IDocumentInfo;
+            _maps = _doc.Maps;
+            _map = _doc.FocusMap;
+            ((IActiveViewEvents_Event)_map).SelectionChanged += new IActiveViewEvents_SelectionChangedEventHandler(SelectionChanged);
+            getWktWindow();
+        }
+
         internal static ESRI.ArcGIS.Framework.IDockableWindow getWktWindow()
         {
             // Looked up once and cached in a static, so every button instance shares the same

@@ -53,6 +53,7 @@ namespace ShapeUp
             this.flowLayoutPanel1.Size = new System.Drawing.Size(300, 300);
             this.flowLayoutPanel1.TabIndex = 2;
             this.flowLayoutPanel1.WrapContents = false;
+            this.flowLayoutPanel1.Resize += new System.EventHandler(this.flowLayoutPanel1_Resize);
             // 
             // ShapeUp_Add_In_Window
             // 
