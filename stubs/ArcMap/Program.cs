@@ -77,7 +77,6 @@ namespace ArcMapHost
     public class MainWindow : Form
     {
         public readonly ApplicationClass App;
-        public readonly AddInEntryPoint StartupObject;
         public readonly ToolStrip Toolbar = new ToolStrip { Dock = DockStyle.Top };
         public readonly CheckedListBox Features = new CheckedListBox { Dock = DockStyle.Left, Width = 300, CheckOnClick = true };
         readonly List<(MapClass Map, FeatureLayerClass Layer, int ID)> rows = new List<(MapClass, FeatureLayerClass, int)>();
@@ -93,9 +92,9 @@ namespace ArcMapHost
             Assembly library = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(Path.GetDirectoryName(configPath), (string)addIn.Attribute("library"))));
             Type AddInType(XElement element) => library.GetType((string)addIn.Attribute("namespace") + "." + (string)element.Attribute("class"), true);
 
-            StartupObject = (AddInEntryPoint)Activator.CreateInstance(library.GetTypes().Single(type => type.IsDefined(typeof(StartupObjectAttribute), false)));
-            StartupObject.Load(app);
-            FormClosed += delegate { StartupObject.Unload(); };
+            var startupObject = (AddInEntryPoint)Activator.CreateInstance(library.GetTypes().Single(type => type.IsDefined(typeof(StartupObjectAttribute), false)));
+            startupObject.Load(app);
+            FormClosed += delegate { startupObject.Unload(); };
 
             foreach (XElement element in addIn.Descendants(ns + "DockableWindow"))
             {
