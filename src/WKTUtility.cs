@@ -26,14 +26,14 @@ namespace ShapeUp
                     return "MULTIPOINT (" + String.Join(", ", wktpoints) + ")";
                 case esriGeometryType.esriGeometryPolyline:
                     IGeometryCollection paths = (IGeometryCollection)geom;
-                    if (paths.GeometryCount == 1)
-                    {
-                        return "LINESTRING " + PartToWKT(paths.get_Geometry(0));
-                    }
                     List<string> wktpaths = new List<string>();
                     for (int i = 0; i < paths.GeometryCount; i++)
                     {
                         wktpaths.Add(PartToWKT(paths.get_Geometry(i)));
+                    }
+                    if (wktpaths.Count == 1)
+                    {
+                        return "LINESTRING " + wktpaths[0];
                     }
                     return "MULTILINESTRING (" + String.Join(", ", wktpaths) + ")";
                 case esriGeometryType.esriGeometryPolygon:
