@@ -86,10 +86,11 @@ namespace ShapeUp
                             // If the OID value does not parse as an Int32, oid stays 0.
                             Int32.TryParse(fetFeature.get_Value(fetFeature.Fields.FindField(lyr.FeatureClass.OIDFieldName)).ToString(), out oid);
                             IGeometry geom = fetFeature.ShapeCopy;
-                            // A second copy keeps the original spatial reference, so flashing
-                            // draws in the map's own coordinates while geom is reprojected in
-                            // place.
+                            // A second copy is projected to the map's spatial reference, so flashing
+                            // draws in the map's own coordinates while geom is reprojected to Web
+                            // Mercator in place.
                             IGeometry pGeom = fetFeature.ShapeCopy;
+                            pGeom.Project(map.SpatialReference);
                             // do the projection
                             ISpatialReference fetSR = geom.SpatialReference;
                             //create a projection from the sr_id 

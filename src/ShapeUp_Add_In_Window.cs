@@ -75,8 +75,8 @@ namespace ShapeUp
                 Button zoombtn = new Button();
                 zoombtn.Text = "Show";
                 zoombtn.Width = 150;
-                // Tags the original, unprojected shape, since flashing draws in map coordinates
-                // rather than Web Mercator.
+                // Tags the shape in the map's coordinates, since flashing draws in those rather
+                // than Web Mercator.
                 zoombtn.Tag = item.Geometry;
                 zoombtn.Click += new EventHandler(flash_click);
                

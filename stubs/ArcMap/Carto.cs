@@ -57,7 +57,7 @@ namespace ESRI.ArcGIS.Carto
     public interface IFeatureLayer : ILayer { IFeatureClass FeatureClass { get; } }
     public interface IFeatureSelection { ISelectionSet SelectionSet { get; } }
     public interface IEnumLayer { void Reset(); ILayer Next(); }
-    public interface IMap { IEnumLayer get_Layers(UID layerFilter, bool recursive); }
+    public interface IMap { IEnumLayer get_Layers(UID layerFilter, bool recursive); ISpatialReference SpatialReference { get; } }
     public interface IMaps { int Count { get; } IMap get_Item(int index); }
 
     public class FeatureLayerClass : IFeatureLayer, IFeatureSelection
@@ -73,6 +73,7 @@ namespace ESRI.ArcGIS.Carto
     public class MapClass : IMap, IActiveView, IActiveViewEvents_Event
     {
         public string Name { get; set; }
+        public ISpatialReference SpatialReference { get; set; }
         public readonly List<FeatureLayerClass> Layers = new List<FeatureLayerClass>();
         public IDisplay ScreenDisplay { get; } = new ScreenDisplayClass();
         public event IActiveViewEvents_SelectionChangedEventHandler SelectionChanged;

@@ -30,21 +30,22 @@ namespace ArcMapHost
             new MainWindow(new ApplicationClass(OpenDocument(documentPath)), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.esriaddinx"));
 
         // One feature a line: map;layer;factory code;object ID;selected (1 or 0);type;parts.
+        // A map takes the coordinate system of its first line.
         public static MxDocumentClass OpenDocument(string path)
         {
             var document = new MxDocumentClass();
             foreach (string[] fields in File.ReadAllLines(path).Where(line => line.Trim() != "").Select(line => line.Split(';')))
             {
-                MapClass map = document.MapList.FirstOrDefault(m => m.Name == fields[0]);
-                if (map == null)
-                    document.MapList.Add(map = new MapClass { Name = fields[0] });
-                FeatureLayerClass layer = map.Layers.FirstOrDefault(l => l.Name == fields[1]);
-                if (layer == null)
-                    map.Layers.Add(layer = new FeatureLayerClass { Name = fields[1] });
                 int code = int.Parse(fields[2]), id = int.Parse(fields[3]);
                 ISpatialReference spatialReference = code == 3857
                     ? new SpatialReferenceEnvironmentClass().CreateProjectedCoordinateSystem(code)
                     : new GeographicCoordinateSystemClass { FactoryCode = code };
+                MapClass map = document.MapList.FirstOrDefault(m => m.Name == fields[0]);
+                if (map == null)
+                    document.MapList.Add(map = new MapClass { Name = fields[0], SpatialReference = spatialReference });
+                FeatureLayerClass layer = map.Layers.FirstOrDefault(l => l.Name == fields[1]);
+                if (layer == null)
+                    map.Layers.Add(layer = new FeatureLayerClass { Name = fields[1] });
                 layer.Features.Shapes[id] = ParseShape(fields[5], fields[6], spatialReference);
                 if (fields[4] == "1")
                     layer.Selection.Selected.Add(id);
