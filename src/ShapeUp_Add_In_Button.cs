@@ -92,14 +92,12 @@ namespace ShapeUp
                             IGeometry pGeom = fetFeature.ShapeCopy;
                             pGeom.Project(map.SpatialReference);
                             // do the projection
-                            ISpatialReference fetSR = geom.SpatialReference;
                             //create a projection from the sr_id 
                             ISpatialReferenceFactory spatialReferenceFactory = new SpatialReferenceEnvironmentClass();
                             // 3857 is the factory code for Web Mercator, so every WKT string is in
                             // that system whatever the layer's own projection.
                             IProjectedCoordinateSystem fetProj = spatialReferenceFactory.CreateProjectedCoordinateSystem(3857);
-                            ISpatialReference fetProjSR = fetProj;
-                            geom.Project(fetProjSR);
+                            geom.Project(fetProj);
                             string wkt = WKTUtility.GeomToWKT(geom);
                             WKTObject wktitem = new WKTObject(oid, lyr, pGeom, geom, wkt);
                             wktitems.Add(wktitem);
@@ -132,11 +130,11 @@ namespace ShapeUp
         {
             // Looked up once and cached in a static, so every button instance shares the same
             // window.
-            if ((object)_wktwindow == null)
+            if (_wktwindow == null)
             {
-                ESRI.ArcGIS.esriSystem.UID PopupClintsUID = new ESRI.ArcGIS.esriSystem.UIDClass();
-                PopupClintsUID.Value = ThisAddIn.IDs.ShapeUp_Add_In_Window;
-                _wktwindow = ArcMap.DockableWindowManager.GetDockableWindow(PopupClintsUID);
+                ESRI.ArcGIS.esriSystem.UID wktWindowUID = new ESRI.ArcGIS.esriSystem.UIDClass();
+                wktWindowUID.Value = ThisAddIn.IDs.ShapeUp_Add_In_Window;
+                _wktwindow = ArcMap.DockableWindowManager.GetDockableWindow(wktWindowUID);
             }
             return _wktwindow;
         }
