@@ -104,9 +104,8 @@ namespace ShapeUp
             mxDoc.ActiveView.Refresh();
             IDisplay display = mxDoc.ActiveView.ScreenDisplay;
             IRgbColor color = new RgbColorClass { Red = 255, Green = 255, Blue = 0 };
-            // Despite the name, this is the pause in milliseconds between the two draws, not a
-            // count of flashes.
-            int numberOfFlashes = 100;
+            // The pause in milliseconds between the two draws.
+            int flashPauseMilliseconds = 100;
             if (geometry == null || color == null || display == null)
                 return;
             // Drawing straight to the screen, with no cache, makes the flash temporary; the next
@@ -126,7 +125,7 @@ namespace ShapeUp
 
                     display.SetSymbol(toBeFlashedFill);
                     display.DrawPolygon(geometry);
-                    System.Threading.Thread.Sleep(numberOfFlashes);
+                    System.Threading.Thread.Sleep(flashPauseMilliseconds);
                     //draw the second time in order to remove the symbol. 
                     //This works because the ROP2 is set to esriROPNotXOrPen.
                     display.DrawPolygon(geometry);
@@ -137,7 +136,7 @@ namespace ShapeUp
                     toBeFlashedLine.ROP2 = esriRasterOpCode.esriROPNotXOrPen;
                     display.SetSymbol(toBeFlashedLine);
                     display.DrawPolyline(geometry);
-                    System.Threading.Thread.Sleep(numberOfFlashes);
+                    System.Threading.Thread.Sleep(flashPauseMilliseconds);
                     display.DrawPolyline(geometry);
                     break;
                 case esriGeometryType.esriGeometryPoint:
@@ -151,7 +150,7 @@ namespace ShapeUp
                     toBeFlashedMarker.ROP2 = esriRasterOpCode.esriROPNotXOrPen;
                     display.SetSymbol(toBeFlashedMarker);
                     display.DrawPoint(geometry);
-                    System.Threading.Thread.Sleep(numberOfFlashes);
+                    System.Threading.Thread.Sleep(flashPauseMilliseconds);
                     display.DrawPoint(geometry);
                     break;
                 // Geometry types outside these four are drawn nothing, yet StartDrawing and
@@ -168,7 +167,7 @@ namespace ShapeUp
                     toBeFlashedMarker2.ROP2 = esriRasterOpCode.esriROPNotXOrPen;
                     display.SetSymbol(toBeFlashedMarker2);
                     display.DrawMultipoint(geometry);
-                    System.Threading.Thread.Sleep(numberOfFlashes);
+                    System.Threading.Thread.Sleep(flashPauseMilliseconds);
                     display.DrawMultipoint(geometry);
                     break;
             }
