@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 namespace ShapeUp
 {
     /// <summary>
-    /// Contains values from the Settings.xml configuration file.
+    /// Contains values from the Config.esriaddinx file.
     /// </summary>
     static class ThisAddIn
     {

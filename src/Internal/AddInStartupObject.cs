@@ -8,12 +8,12 @@ namespace ShapeUp.Internal
   using System.Diagnostics;
 
   /// <summary>
-  /// A class for looking up Add-In id strings declared in the Config.xml file.
+  /// A class for looking up Add-In id strings declared in the Config.esriaddinx file.
   /// </summary>
   /// <remarks> Add any missing ArcGIS assembly references: right-click Project > Add > Reference... > .NET or COM tabs > component name > OK. To avoid
   /// overriding the Add-In manager, do not call base class methods of this class. Please refer to the ArcGIS Snippets for more sample
   /// Add-In code snippets. Learn more about programming Add-Ins by following the link to the ArcGIS Add-In community found in the
-  /// Config.xml file.</remarks>
+  /// Config.esriaddinx file.</remarks>
   [DebuggerNonUserCode]
   [StartupObject()]
   [EditorBrowsable(EditorBrowsableState.Never)]
@@ -44,7 +44,7 @@ namespace ShapeUp.Internal
     /// <summary>
     /// This method is called by ArcGIS Add-In framework to initialize the singleton object representing this add-in with hook references.
     /// If none exist, then the add-in is being activated and the startup object is initialized. Otherwise, only the reference to the extension
-    /// that was accessed in the ArcGIS Add-In framework and the problem objecthas been added to the collection of object references that the
+    /// that was accessed in the ArcGIS Add-In framework has been added to the collection of object references that the
     /// singleton add-in hosting object has.
     /// </summary>
     /// <param name="hook"> -  A variant containing a reference to the extension
