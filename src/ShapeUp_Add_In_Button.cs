@@ -72,8 +72,8 @@ namespace ShapeUp
                     if (layer is IFeatureLayer)
                     {
                         IFeatureLayer lyr = (IFeatureLayer)layer;
-                        IFeatureSelection os = (IFeatureSelection)lyr;
-                        IEnumIDs enumerate = os.SelectionSet.IDs;
+                        IFeatureSelection selection = (IFeatureSelection)lyr;
+                        IEnumIDs enumerate = selection.SelectionSet.IDs;
 
                         int iSelectedID = enumerate.Next();
 
